@@ -79,9 +79,8 @@ namespace FENVEZA
 					{
 						this_node = FindNode(member);
 
-						// The level looked up is the one for the updated address, not for the
-						// member being compared. Every member is tested against that single level.
-						if (a_scene.MemberLevel(address).ToString() != this_node.Status)
+						// Each member is tested against its own scene level.
+						if (a_scene.MemberLevel(member).ToString() != this_node.Status)
 						{
 							matches = 0;
 						}
@@ -3803,9 +3802,9 @@ namespace FENVEZA
 			}
 			else
 			{
-				// Unknown commands are still sent, with the default control value of the
-				// parameter.
+				// Unknown commands are logged and not sent.
 				isy_logger.WriteEntry(WARNING,"ISY internal unknown command: " + command);
+				return false;
 			}
 
 			param.action					= action;

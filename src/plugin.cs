@@ -353,7 +353,7 @@ namespace FENVEZA {
 		    //  or use the Address/Name directly.
 		    if (id.StartsWith("fenveza_", System.StringComparison.OrdinalIgnoreCase)) {
 		    
-                node_name = id.Substring(6);
+                node_name = id.Substring(8);
                 node_id = Int32.Parse(node_name);
                 dev = m_isy_info.FindNodeByID(node_id);
 		    
@@ -361,7 +361,7 @@ namespace FENVEZA {
 		        dev = m_isy_info.FindNode(id);
 		    
 		    
-		    if (dev.Address == "") {
+		    if (dev.Name == "") {
 		        // Not found in the list
 		        isy_logger.WriteEntry(ERROR, "Unknown Device/Scene: " + id);
 		        return (0);
