@@ -77,65 +77,82 @@ namespace MLServer
 		}
 	}
 
-	public static class Host
+	/// <summary>
+	/// The host: it loads the plug-in and runs every plug-in call on one UI thread that has a
+	/// Windows Forms message loop (the settings window and message boxes need it).
+	/// </summary>
+	public class Host
 	{
+		public readonly iPlugin Plugin;
+		public readonly Server Server = new Server();
+		public Control Ui;
+
 		/// <summary>Loads the plug-in and creates FENVEZA.plugin by name, as CreateObject does.</summary>
-		public static iPlugin Load(string dll)
+		public Host(string dll)
 		{
-			return (iPlugin)Assembly.LoadFrom(dll).CreateInstance("FENVEZA.plugin");
+			Plugin = (iPlugin)Assembly.LoadFrom(dll).CreateInstance("FENVEZA.plugin");
+
+			ManualResetEvent ready = new ManualResetEvent(false);
+			Thread ui = new Thread(delegate()
+			{
+				Ui = new Control();
+				IntPtr handle = Ui.Handle;
+				ready.Set();
+				Application.Run();
+			});
+			ui.SetApartmentState(ApartmentState.STA);
+			ui.IsBackground = true;
+			ui.Start();
+			ready.WaitOne();
 		}
 
-		[STAThread]
+		/// <summary>Runs a plug-in call on the UI thread; an exception out of it is printed and returned.</summary>
+		public Exception Call(Action a)
+		{
+			Exception failure = null;
+			Ui.Invoke((MethodInvoker)delegate
+			{
+				try { a(); }
+				catch (Exception e) { failure = e; Console.WriteLine("plug-in call failed: " + e); }
+			});
+			return failure;
+		}
+
+		public void Start()
+		{
+			object serverRef = Server;
+			Call(delegate { Console.WriteLine("doReference returned " + Plugin.doReference(ref serverRef)); });
+			Call(delegate { Plugin.doStartup(""); });
+		}
+
 		static void Main(string[] args)
 		{
 			Trace.Listeners.Add(new ConsoleTraceListener());
-			iPlugin plugin = Load(args.Length > 0 ? args[0] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FENVEZA.dll"));
-			Server server = new Server();
-			object serverRef = server;
+			Host host = new Host(args.Length > 0 ? args[0] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FENVEZA.dll"));
+			iPlugin plugin = host.Plugin;
 
-			// Every plug-in call runs on this UI thread, inside a Windows Forms message loop.
-			Control ui = new Control();
-			IntPtr handle = ui.Handle;
-			Action<Action> call = delegate(Action a)
+			host.Start();
+			Console.WriteLine("ready: FENVEZA|<command>, about, settings, vars [prefix], quit");
+			string line;
+			while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
 			{
-				ui.Invoke((MethodInvoker)delegate
+				line = line.Trim();
+				if (line.StartsWith("FENVEZA|", StringComparison.OrdinalIgnoreCase))
 				{
-					try { a(); }
-					catch (Exception e) { Console.WriteLine("plug-in call failed: " + e); }
-				});
-			};
-
-			Thread input = new Thread(delegate()
-			{
-				call(delegate { Console.WriteLine("doReference returned " + plugin.doReference(ref serverRef)); });
-				call(delegate { plugin.doStartup(""); });
-				Console.WriteLine("ready: FENVEZA|<command>, about, settings, vars [prefix], quit");
-				string line;
-				while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
-				{
-					line = line.Trim();
-					if (line.StartsWith("FENVEZA|", StringComparison.OrdinalIgnoreCase))
-					{
-						string command = line.Substring(8);
-						call(delegate { plugin.doCommand(command, "console"); });
-					}
-					else if (line == "about")
-						call(delegate { Console.WriteLine(plugin.doAbout().Replace('!', '\n').Replace('\r', '\n')); });
-					else if (line == "settings")
-						call(delegate { plugin.doSettings(); });
-					else if (line == "vars" || line.StartsWith("vars "))
-						foreach (KeyValuePair<string, string> v in server.Variables(line.Substring(4).Trim()))
-							Console.WriteLine(v.Key + " = " + v.Value);
-					else if (line != "")
-						Console.WriteLine("unknown command: " + line);
+					string command = line.Substring(8);
+					host.Call(delegate { plugin.doCommand(command, "console"); });
 				}
-				call(delegate { plugin.doShutdown(""); });
-				call(delegate { Application.ExitThread(); });
-			});
-			input.IsBackground = true;
-			input.Start();
-
-			Application.Run();
+				else if (line == "about")
+					host.Call(delegate { Console.WriteLine(plugin.doAbout().Replace('!', '\n').Replace('\r', '\n')); });
+				else if (line == "settings")
+					host.Call(delegate { plugin.doSettings(); });
+				else if (line == "vars" || line.StartsWith("vars "))
+					foreach (KeyValuePair<string, string> v in host.Server.Variables(line.Substring(4).Trim()))
+						Console.WriteLine(v.Key + " = " + v.Value);
+				else if (line != "")
+					Console.WriteLine("unknown command: " + line);
+			}
+			host.Call(delegate { plugin.doShutdown(""); });
 		}
 	}
 }
