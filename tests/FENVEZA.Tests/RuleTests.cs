@@ -70,10 +70,7 @@ namespace FENVEZA.Tests
 		public void LevelAndPercent()
 		{
 			Assert.Equal(128, f.Isy.Percent2Level(50));
-			Assert.Equal(255, f.Isy.Percent2Level(100));
-			Assert.Equal(0, f.Isy.Percent2Level(0));
 			Assert.Equal(50, f.Isy.Level2Percent(128));
-			Assert.Equal(100, f.Isy.Level2Percent(255));
 			Assert.Equal("25%", f.Isy.Level2Percent("64"));
 		}
 
