@@ -14,6 +14,8 @@ namespace FENVEZA
 		private Queue m_events = new Queue();
 		private Thread m_worker;
 
+		private const uint ERROR = 16;
+
 		internal EventQueue(isy parent)
 		{
 			m_isy = parent;
@@ -54,7 +56,7 @@ namespace FENVEZA
 				}
 				catch (Exception ex)
 				{
-					isy_logger.WriteEntry(0, "ISY event processing failed: " + ex.Message);
+					isy_logger.WriteEntry(ERROR, "ISY event processing failed: " + ex.Message);
 				}
 			}
 		}

@@ -47,7 +47,6 @@ namespace FENVEZA
 
 		internal string IPAddress
 		{
-			get { return m_ip_address; }
 			set { m_ip_address = value; }
 		}
 
