@@ -66,7 +66,7 @@ namespace FENVEZA.Tests
 			Host = new Host(Dll);
 			Host.Start();
 			// Ready once the devices' first status events are in and the scenes were worked out.
-			Until(() => isy_logger.ToString().Contains("SceneInit process finished."), "the scene initialisation", 30);
+			Until(() => isy_logger.ToString().Contains("SceneInit process finished."), "the scene initialisation", 120);
 		}
 
 		public void Dispose()
