@@ -758,7 +758,7 @@ namespace FENVEZA
             this.textBox1.Name = "textBox1";
             this.textBox1.Size = new System.Drawing.Size(150, 20);
             this.textBox1.TabIndex = 23;
-            this.textBox1.TextChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.textBox1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.textBox1_KeyDown);
             // 
             // IsySettings
             // 
@@ -963,9 +963,8 @@ namespace FENVEZA
 
         private void save_Click(System.Object sender, System.EventArgs e)
         {
-            SaveFileDialog1.ShowDialog();
-            string logname = SaveFileDialog1.FileName;
-            // An empty file name means the dialog was cancelled, so nothing is saved.
+            // A cancelled dialog gives an empty file name, so nothing is saved.
+            string logname = SaveFileDialog1.ShowDialog() == DialogResult.OK ? SaveFileDialog1.FileName : "";
             if (logname != "") 
             {
                 isy_logger.Save(logname);
@@ -1204,9 +1203,15 @@ namespace FENVEZA
                 int index = FindItem(e.NodeAddress, 2);
                 if (index != -1) 
                 {
-                    // Deleting a row does not decrement the device, scene or program counts, so
-                    // those labels can run higher than the list after deletions.
+                    // The count of the row's kind goes down with the row.
                     lstGroups.Items.RemoveAt(index);
+                    if (e.Node.Category == node.insteon_type_t.TYPE_PROGRAM) m_prgcnt--;
+                    else if (e.Node.Category == node.insteon_type_t.TYPE_SCENE) m_scncnt--;
+                    else m_devcnt--;
+
+                    num_devices.Text = m_devcnt.ToString();
+                    num_scenes.Text = m_scncnt.ToString();
+                    num_programs.Text = m_prgcnt.ToString();
                 }
             }
             else 
@@ -1286,8 +1291,8 @@ namespace FENVEZA
             {
                 string name = lstGroups.SelectedItems[0].SubItems[1].Text;
 
-                // The lookup uses the name from column 1 as the key.
-                node n = m_isy_info.FindNode(name);
+                // The lookup uses the address from column 2 as the key; names need not be unique.
+                node n = m_isy_info.FindNode(lstGroups.SelectedItems[0].SubItems[2].Text);
                 isy_logger.WriteEntry(DEBUG, "Try to control device " + name);
 
                 control_dialog dlg = new control_dialog(ref m_isy_info, n);
@@ -1396,10 +1401,11 @@ namespace FENVEZA
             }
         }
 
-        private void textBox1_TextChanged(object sender, EventArgs e)
+        private void textBox1_KeyDown(object sender, KeyEventArgs e)
         {
-            // Every keystroke sends the whole current text as a user command.
-            isy_plugin.UserCommand(textBox1.Text, "");
+            // The whole text is sent as a user command when Enter ends the typing.
+            if (e.KeyCode == Keys.Enter)
+                isy_plugin.UserCommand(textBox1.Text, "");
         }
     }
 }

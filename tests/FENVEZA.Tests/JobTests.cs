@@ -193,6 +193,32 @@ namespace FENVEZA.Tests
 			});
 			f.WaitForIsy("DON 0 -> 1 AF C0 1");
 			f.WaitForVar(f.Prefix("1 AF C0 1") + "raw", "255");
+
+			// Device Control... controls the selected row's node, even when another has its name.
+			f.TypeIntoIsy("_3|NN|2 B1 D4 1|<newName>Hall Light</newName>");
+			f.WaitForVar(f.Prefix("2 B1 D4 1") + "alias", "Hall Light");
+			int porch = f.IsyLines().Count(l => l.EndsWith("-> 2 B1 D4 1"));
+			f.Host.Call(() =>
+			{
+				foreach (ListViewItem item in settings.lstGroups.Items)
+					item.Selected = item.SubItems[2].Text == "2 B1 D4 1";
+				settings.lstGroups.ContextMenuStrip.Items.Cast<ToolStripItem>().First(i => i.Text == "Device Control...").PerformClick();
+				Form dialog = Application.OpenForms.Cast<Form>().First(form => form is control_dialog);
+				((Button)dialog.Controls.Cast<Control>().First(c => c.Text == "Off")).PerformClick();
+				dialog.Close();
+			});
+			PluginFixture.Until(() => f.IsyLines().Count(l => l.EndsWith("-> 2 B1 D4 1")) == porch + 1, "a command to 2 B1 D4 1");
+			f.TypeIntoIsy("_3|NN|2 B1 D4 1|<newName>Porch Lamp</newName>");
+			f.WaitForVar(f.Prefix("2 B1 D4 1") + "alias", "Porch Lamp");
+
+			// The text box sends its command to the host once, when Enter ends the typing.
+			int failed = Count(isy_logger.ToString(), "invoke failed");
+			Control box = settings.Controls["textBox1"];
+			f.Host.Call(() => { foreach (char c in "xyz") box.Text += c; });
+			Assert.Equal(failed, Count(isy_logger.ToString(), "invoke failed"));
+			f.Host.Call(() => typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(box, new object[] { new KeyEventArgs(Keys.Enter) }));
+			Assert.Equal(failed + 1, Count(isy_logger.ToString(), "invoke failed"));
 			f.Host.Call(() => settings.Hide());
 		}
 
