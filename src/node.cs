@@ -37,6 +37,10 @@ namespace FENVEZA
         /// Static, so setting LocationCompare on any node changes the sort order for every node.
         /// </summary>
         static bool m_location_compare;
+        /// <summary>
+        /// Shared by every node, so that each one, however fast they are built, has a hash of its own.
+        /// </summary>
+        static int m_last_hash;
         DateTime m_timestamp;
         bool m_configured;
         public weatherbug Weather;
@@ -45,7 +49,6 @@ namespace FENVEZA
 
         public node()
         {
-            Random rnd = new Random();
             m_flag = 0;
             m_ramp_rate = 0;
             m_on_level = 0;
@@ -64,8 +67,9 @@ namespace FENVEZA
             Weather = new weatherbug();
             ElectricMeter = new electricity();
             Thermostat = new thermostat();
-            // A random hash gives each instance its own identity for Equals and GetHashCode.
-            m_hash = rnd.Next();
+            // A hash from the shared counter gives each instance its own identity for Equals and
+            // GetHashCode.
+            m_hash = System.Threading.Interlocked.Increment(ref m_last_hash);
             m_timestamp = DateTime.Now;
             m_capability = 0;
             m_id = new int[7];
@@ -80,8 +84,7 @@ namespace FENVEZA
         }
 
         /// <summary>
-        /// Builds a node that splits names on the given delimiter. Unlike the parameterless
-        /// constructor, it does not assign a random hash.
+        /// Builds a node that splits names on the given delimiter.
         /// </summary>
         public node(char dlim)
         {
@@ -110,6 +113,7 @@ namespace FENVEZA
             m_st[0] = "0";
             m_capabilities = 1; // default to 1
             m_value = new int[7];
+            m_hash = System.Threading.Interlocked.Increment(ref m_last_hash);
 
             m_timestamp = DateTime.Now;
         }
@@ -658,9 +662,8 @@ namespace FENVEZA
             public int Channels
             {
                 get { return channels; }
-                // Changing the count does not resize the channel array, which stays at the size
-                // set in the constructor.
-                set { channels = value; }
+                // The channel array is resized to keep one slot per channel, plus slot 0.
+                set { channels = value; Array.Resize(ref brultech_data, channels + 1); }
             }
             public void SetUtilization(int ch, double value, string unit)
             {
@@ -1356,18 +1359,21 @@ namespace FENVEZA
         }
         #region override functions
         /// <summary>
-        /// This operator compares by Address only. != and Equals compare the per-instance hash
-        /// instead.
+        /// ==, != and Equals all compare the per-instance hash. A null node equals only null.
         /// </summary>
         public static bool operator ==(node lhs, node rhs)
         {
-            if (lhs.Address == rhs.Address)
+            if ((object)lhs == null || (object)rhs == null)
+                return (object)lhs == (object)rhs;
+            if (lhs.GetHashCode() == rhs.GetHashCode())
                 return true;
             else
                 return false;
         }
         public static bool operator !=(node lhs, node rhs)
         {
+            if ((object)lhs == null || (object)rhs == null)
+                return (object)lhs != (object)rhs;
             if (lhs.GetHashCode() == rhs.GetHashCode())
                 return false;
             else

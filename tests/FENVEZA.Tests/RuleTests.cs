@@ -120,6 +120,29 @@ namespace FENVEZA.Tests
 		}
 
 		[Fact]
+		public void NodeIdentityAndMeterChannels()
+		{
+			// Nodes built one right after another, by either constructor, are each their own.
+			node a = new node(), b = new node(), c = new node('/'), d = new node('/');
+			node same = a;
+			a.Address = "1 AF C0 1";
+			b.Address = "1 AF C0 1";
+			Assert.False(a.Equals(b));
+			Assert.False(c.Equals(d));
+			Assert.False(a == b);
+			Assert.True(a != b);
+			Assert.True(a == same);
+			Assert.False(a == null);
+			Assert.True(a != null);
+
+			// A meter with more than ten channels keeps the readings of each.
+			node meter = new node('/');
+			meter.ElectricMeter.Channels = 16;
+			meter.ElectricMeter.SetTotal(16, 12.5, "kWh");
+			Assert.Equal(12.5, meter.ElectricMeter.GetTotal(16));
+		}
+
+		[Fact]
 		public void IdAssignment()
 		{
 			RegistryKey mapping = Registry.LocalMachine.CreateSubKey(PluginFixture.Key + @"\Mapping");
