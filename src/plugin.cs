@@ -135,7 +135,11 @@ namespace FENVEZA {
 		    // Split the command into pieces
 			parts = command.Split(delimiter);
 			
-		    if (parts[0].ToLower() == "configure") {
+		    if ((parts[0].ToLower() == "configure" || parts[0].ToLower() == "setaccount") && parts.Length < 4) {
+
+				isy_logger.WriteEntry(ERROR, "Invalid number of arguments in call - [" + command + "]");
+
+			} else if (parts[0].ToLower() == "configure") {
 	
 				// Store the IP address in the registry
 				isy_key.SetValue("ip_address", parts[3]);
@@ -173,6 +177,7 @@ namespace FENVEZA {
 				isy_logger.WriteEntry(ERROR, "Invalid number of arguments in call - [" + command + "]");
 
 	        }
+			isy_key.Close();
         }
 
         void iPlugin.doCommand(string strCmd, string strClient) {
@@ -430,7 +435,8 @@ namespace FENVEZA {
 		        try {
 		            raw_val = m_isy_info.Percent2Level(Int32.Parse(action));
 					} catch { 
-						raw_val = 0; 
+						isy_logger.WriteEntry(ERROR, "Invalid level in call - [" + action + "]");
+						return (0);
            		}
                     
            		isy_logger.WriteEntry(DEBUG, "Converted action from " + action + "% to raw level " + raw_val.ToString());
@@ -683,12 +689,19 @@ namespace FENVEZA {
 			temp = (int)key.GetValue(address, -1);
 			if (temp != -1) {
                 isy_logger.WriteEntry(DEBUG, "found existing ID " + temp.ToString() + " for " + address);
+                key.Close();
                 return (temp);
 			}
 
 			// Get the list of Names (addr -> id)
             lock (id_lock)
 			{
+                // Another event may have mapped the address while this one waited for the lock.
+                temp = (int)key.GetValue(address, -1);
+                if (temp != -1) {
+                    key.Close();
+                    return (temp);
+                }
                 keynames = key.GetValueNames();
 			
 			    // Get the highest id number in the key list
@@ -717,6 +730,7 @@ namespace FENVEZA {
 
 			    // If no hole create a new id
 			    key.SetValue (address, temp);
+                key.Close();
                 isy_logger.WriteEntry(DEBUG, "Using new ID " + temp.ToString() + " for " + address);		    
                 return (temp);
             }

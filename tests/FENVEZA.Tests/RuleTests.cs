@@ -145,18 +145,20 @@ namespace FENVEZA.Tests
 		[Fact]
 		public void IdAssignment()
 		{
-			RegistryKey mapping = Registry.LocalMachine.CreateSubKey(PluginFixture.Key + @"\Mapping");
 			int a = f.Plugin.GetID("TEST A");
 			int b = f.Plugin.GetID("TEST B");
 			Assert.Equal(a + 1, b);
 			Assert.Equal(a, f.Plugin.GetID("TEST A"));
 
-			// A freed id is given to the next new address.
-			mapping.DeleteValue("TEST A");
+			// A freed id is given to the next new address. (The plug-in closes its registry handle
+			// after each id; under Mono a handle kept open would not see its changes.)
+			using (RegistryKey mapping = Registry.LocalMachine.CreateSubKey(PluginFixture.Key + @"\Mapping"))
+				mapping.DeleteValue("TEST A");
 			Assert.Equal(a, f.Plugin.GetID("TEST C"));
 			Assert.Equal(b + 1, f.Plugin.GetID("TEST D"));
-			foreach (string address in new string[] { "TEST B", "TEST C", "TEST D" })
-				mapping.DeleteValue(address);
+			using (RegistryKey mapping = Registry.LocalMachine.CreateSubKey(PluginFixture.Key + @"\Mapping"))
+				foreach (string address in new string[] { "TEST B", "TEST C", "TEST D" })
+					mapping.DeleteValue(address);
 		}
 	}
 }
