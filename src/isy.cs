@@ -220,7 +220,17 @@ namespace FENVEZA
 					param.controller = a_scene.Address;
 					param.node = "none";
 
-					FENVEZA.CYROTIXServices.SceneProfile[]	scene_members = m_client.GetSceneProfiles(param);
+					FENVEZA.CYROTIXServices.SceneProfile[]	scene_members;
+					try
+					{
+						scene_members = m_client.GetSceneProfiles(param);
+					}
+					catch
+					{
+						// The node list is released before the failure goes on to the caller.
+						nodelist_in_use.ReleaseMutex();
+						throw;
+					}
 
 					if (null == scene_members)
 					{
@@ -260,7 +270,7 @@ namespace FENVEZA
 				Thread.Sleep(4500);		
 			}
 
-			if (retry == 0)
+			if (retry < 0)
 			{
 				// Timeout waiting for device configuration
 				isy_logger.WriteEntry(ERROR,"ISY scene configuration timeout waiting for nodes to be configured.");
@@ -347,6 +357,7 @@ namespace FENVEZA
 					{
 						isy_logger.WriteEntry(ERROR,"ISY REST request to URL, " + url + ", failed with {" + x.ToString() + "} " + r.StatusDescription);
 					}
+					r.Close();
 				}
 				else
 				{
@@ -387,7 +398,8 @@ namespace FENVEZA
             // A non-empty reply that is not XML throws out of this method.
             doc.LoadXml(response);
 
-			XmlNode xml_root = doc.FirstChild;
+			// The root element, whether or not an XML declaration comes first.
+			XmlNode xml_root = doc.DocumentElement;
 			XmlNodeList xml_children = xml_root.ChildNodes;
 			foreach (XmlNode child in xml_children)
 			{
@@ -2012,6 +2024,7 @@ namespace FENVEZA
 			{
 				isy_logger.WriteEntry(ERROR,"ISY initialization failed to locate an ISY on the network.");
 				isy_logger.WriteEntry(DEBUG1,"   (" + e.Message + ")");
+				client.Close();
 				return "";
 			}
 
@@ -2031,8 +2044,8 @@ namespace FENVEZA
 				return "";
 			}
 
-			// Each Receive waits up to 90 s. The first timeout ends discovery and returns ""
-			// without dropping the group.
+			// Each Receive waits up to 90 s. The first timeout ends discovery, closes the client
+			// and returns "".
 			client.Client.ReceiveTimeout		= 90*1000;		// one minute and a half
 
 			while (discovery == "")
@@ -2044,6 +2057,7 @@ namespace FENVEZA
 				catch
 				{
 					isy_logger.WriteEntry(WARNING,"ISY initialization broadcast timeout.");
+					client.Close();
 					return "";
 				}
 
@@ -2060,6 +2074,7 @@ namespace FENVEZA
 						{
 							isy_logger.WriteEntry(ERROR,"ISY initialization failed to locate an ISY on the network.");
 							isy_logger.WriteEntry(DEBUG1,"   After 100 attempts.");
+							client.Close();
 							return "";
 						}
 					}
@@ -2126,7 +2141,7 @@ namespace FENVEZA
 			}
 			// The SOAP Authenticate round trip only happens while m_authorization is still empty.
 			// Authorize() fills it on every REST or SOAP call, so later calls skip straight to
-			// success.
+			// success. A failed round trip empties it again, so the next call checks again.
 			if (m_authorization == "" && m_username != "")
 			{
 				isy_logger.WriteEntry(NOTICE,"Authenticating with ISY");
@@ -2135,7 +2150,8 @@ namespace FENVEZA
 				int					index;
 				int					status_code;		
 
-				soap_args = "<name>" + m_username + "</name><id>" + m_password + "</id>";
+				soap_args = "<name>" + System.Security.SecurityElement.Escape(m_username) + "</name><id>"
+					+ System.Security.SecurityElement.Escape(m_password) + "</id>";
 
 				response = SOAPRequest("Authenticate", soap_args);
 
@@ -2164,6 +2180,7 @@ namespace FENVEZA
 
 				if (status_code != 200)
 				{
+					m_authorization = "";
 					return false;
 				}
 			}
@@ -2788,8 +2805,9 @@ namespace FENVEZA
 						param.node = "none";
 
 						loop = true;
-						// Scene member profiles are retried without limit every m_delay, so an
-						// unreachable controller stalls initialization here.
+						int scene_tries = 10;
+						// Scene member profiles are tried up to 10 times, m_delay apart. A scene
+						// whose profiles never come is added with no members.
 						do
 						{
 							try
@@ -2803,9 +2821,9 @@ namespace FENVEZA
 								Thread.Sleep(m_delay);
 							}	
 						}
-						while (loop);
+						while (loop && --scene_tries > 0);
 
-						if (scene_members.Length > 0)
+						if (scene_members != null && scene_members.Length > 0)
 						{
 							foreach (CYROTIXServices.SceneProfile node in scene_members)
 							{
@@ -3860,13 +3878,12 @@ namespace FENVEZA
 				query_after = true;
 			}
 
-			m_current_address				= the_node.Address;
-
 			is_send_ok						= true;
 
 			// isy_send_lock serializes sends, because m_current_address and wait_on_status only
 			// track one outstanding command.
 			isy_send_lock.WaitOne();
+			m_current_address				= the_node.Address;
 			// In this loop, is_send_ok == true means "send again". It is cleared once the call
 			// succeeds and, unless query_after is set, a status event arrives within 500 ms. There
 			// are at most 5 attempts.
@@ -3910,9 +3927,8 @@ namespace FENVEZA
 			
             isy_logger.WriteEntry(DEBUG2,"Exit control function");
 
-			// The value returned is the loop flag, so a confirmed send returns false and exhausted
-			// retries return true.
-			return is_send_ok;
+			// A confirmed send returns true and exhausted retries return false, as for programs.
+			return !is_send_ok;
 		}
 		//===============================================================
 		//===============================================================
@@ -4011,16 +4027,17 @@ namespace FENVEZA
 
 				req.Headers.Add("SOAPAction", "urn:udi-com:device:X_Insteon_Lighting_Service:1#" + service);
 
-				writer						= new System.IO.StreamWriter(req.GetRequestStream());
-
-				writer.Write(xml_str);
-
-				writer.Flush();
-
-				writer.Close();
-
 				try
 				{
+					// Opening the request stream connects, so a refused connection is retried too.
+					writer						= new System.IO.StreamWriter(req.GetRequestStream());
+
+					writer.Write(xml_str);
+
+					writer.Flush();
+
+					writer.Close();
+
 					resp						= (System.Net.HttpWebResponse)req.GetResponse();
 
 					// When the response has no Content-Length (ContentLength is -1, for example

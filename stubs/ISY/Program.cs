@@ -136,7 +136,7 @@ namespace ISYStandIn
 				}
 				else if (path == "/rest/networking/resources")
 				{
-					StringBuilder r = new StringBuilder("<NetConfig>");
+					StringBuilder r = new StringBuilder("<?xml version=\"1.0\" encoding=\"UTF-8\"?><NetConfig>");
 					foreach (XmlElement e in home.SelectNodes("/home/resource"))
 						r.Append("<NetRule><name>" + e.GetAttribute("name") + "</name><id>" + e.GetAttribute("id") + "</id></NetRule>");
 					Reply(s, "200 OK", "text/xml", r.Append("</NetConfig>").ToString());
@@ -220,7 +220,18 @@ namespace ISYStandIn
 			switch (name)
 			{
 				case "Authenticate":
-					bool ok = Arg(text, "name") == user && Arg(text, "id") == password;
+					// The call's element is read as XML (it declares its own prefix), so its text is unescaped.
+					bool ok;
+					try
+					{
+						XmlDocument call = new XmlDocument();
+						call.LoadXml(Regex.Match(text, "<u:Authenticate.*</u:Authenticate>", RegexOptions.Singleline).Value);
+						ok = call.DocumentElement["name"].InnerText == user && call.DocumentElement["id"].InnerText == password;
+					}
+					catch (Exception)
+					{
+						ok = false;
+					}
 					return "<s:Envelope><s:Body><UDIDefaultResponse><status>" + (ok ? "200" : "401")
 						+ "</status></UDIDefaultResponse></s:Body></s:Envelope>";
 				case "GetAllD2D":
@@ -282,8 +293,12 @@ namespace ISYStandIn
 						r.Append("<folder><address>" + f.GetAttribute("address") + "</address><name>" + f.GetAttribute("name") + "</name></folder>");
 					return r.Append("</nodes>").ToString();
 				case "GetSceneProfiles":
+					// A scene with no members gets no profile list at all.
+					XmlNodeList members = home.SelectNodes("/home/group[@address='" + Arg(call.OuterXml, "controller") + "']/member");
+					if (members.Count == 0)
+						return "";
 					r.Append("<SceneProfiles>");
-					foreach (XmlElement m in home.SelectNodes("/home/group[@address='" + Arg(call.OuterXml, "controller") + "']/member"))
+					foreach (XmlElement m in members)
 						r.Append("<SP><node>" + m.GetAttribute("address") + "</node><OL>" + m.GetAttribute("ol") + "</OL><RR>"
 							+ m.GetAttribute("rr") + "</RR></SP>");
 					return r.Append("</SceneProfiles>").ToString();

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -60,7 +62,8 @@ namespace FENVEZA.Tests
 			Assert.Equal("no", f.Var("fenveza_starting"));
 			string[,] published = { { "1 AF C0 1", "Hall Light", "TYPE_DIMMER" }, { "2 B1 D4 1", "Porch Lamp", "TYPE_RELAY" },
 				{ "3 C2 E5 3", "Keypad C", "TYPE_KEYPAD" }, { "4 D3 F6 1", "Thermostat", "TYPE_CLIMATE" },
-				{ "20001", "Movie Time", "TYPE_SCENE" }, { "NR_1", "Garage Door", "TYPE_NETWORK" } };
+				{ "20001", "Movie Time", "TYPE_SCENE" }, { "20002", "Empty Scene", "TYPE_SCENE" },
+				{ "NR_1", "Garage Door", "TYPE_NETWORK" } };
 			for (int i = 0; i < published.GetLength(0); i++)
 			{
 				string prefix = f.Prefix(published[i, 0]);
@@ -120,6 +123,23 @@ namespace FENVEZA.Tests
 
 			f.Command("fenveza_" + f.Plugin.GetID("27") + "~RunElse");
 			f.WaitForVar(prefix + "status", "False");
+
+			// A controller that refuses the connection is retried and logged, not thrown to the host.
+			FieldInfo control = typeof(isy).GetField("m_control_url", BindingFlags.NonPublic | BindingFlags.Instance);
+			object url = control.GetValue(f.Isy);
+			TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+			closed.Start();
+			control.SetValue(f.Isy, "http://127.0.0.1:" + ((IPEndPoint)closed.LocalEndpoint).Port + "/services");
+			closed.Stop();
+			try
+			{
+				f.Command("fenveza_" + f.Plugin.GetID("27") + "~RunThen");
+			}
+			finally
+			{
+				control.SetValue(f.Isy, url);
+			}
+			Assert.Contains("ISY Busy Timeout (D2DCommand)", isy_logger.ToString());
 		}
 
 		[Fact]
@@ -134,9 +154,9 @@ namespace FENVEZA.Tests
 			Assert.Equal("someone", f.Isy.Username);
 
 			int loads = Count(isy_logger.ToString(), "Initialization finished");
-			f.Command("Configure~admin~secret~" + address);
+			f.Command("Configure~admin~salt&pepper~" + address);
 			Assert.Equal("admin", key.GetValue("username"));
-			Assert.Equal("secret", key.GetValue("password"));
+			Assert.Equal("salt&pepper", key.GetValue("password"));
 			Assert.Equal(address, key.GetValue("ip_address"));
 			Assert.Equal(loads + 1, Count(isy_logger.ToString(), "Initialization finished"));
 			Assert.True(f.Isy.ConnectionStatus());
@@ -183,7 +203,7 @@ namespace FENVEZA.Tests
 			List<string> listed = new List<string>();
 			f.Host.Call(() => { foreach (ListViewItem item in settings.lstGroups.Items) listed.Add(item.SubItems[2].Text); });
 			Assert.Equal(f.Isy.GetNodes().Select(n => n.Address).OrderBy(a => a), listed.OrderBy(a => a));
-			Assert.Equal(10, listed.Count);
+			Assert.Equal(11, listed.Count);
 
 			f.Host.Call(() =>
 			{

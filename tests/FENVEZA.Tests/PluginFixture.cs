@@ -62,7 +62,7 @@ namespace FENVEZA.Tests
 			WrongPasswordLog = isy_logger.ToString();
 			WrongPasswordVariables = wrong.Server.Variables("FENVEZA_").Keys.Count(k => k.EndsWith("_alias"));
 
-			key.SetValue("password", "secret");
+			key.SetValue("password", "salt&pepper");
 			Host = new Host(Dll);
 			Host.Start();
 			// Ready once the devices' first status events are in and the scenes were worked out.
