@@ -71,12 +71,10 @@ namespace FENVEZA {
 			string strEmail = "dmiller@mail.example";
 			string strClient = "FENVEZA|<<address|name|fenveza_[id]>~<command>~<action>" + '\r';
 
-			string strReturn = (strDescription + "!" + plugin.Version + "!" + strAbout + "!" + strAuthor + "!" + strEmail + "!" + strClient);
-
 			// The exclimation marks are used as delimiters - they denote a 
 			// line break in the display.
 		  
-			return (strReturn);
+			return (strDescription + "!" + plugin.Version + "!" + strAbout + "!" + strAuthor + "!" + strEmail + "!" + strClient);
         }
 
         /// <summary>
@@ -323,11 +321,9 @@ namespace FENVEZA {
         /// </summary>
         public string GetAliases()
         {
-            string plugin = "None";
-
             System.Windows.Forms.MessageBox.Show("Enter", "In getAliases", MessageBoxButtons.OK);
 
-            return (plugin);
+            return ("None");
         }
 
         /// <summary>
@@ -336,11 +332,9 @@ namespace FENVEZA {
         /// </summary>
         public string GetFamily()
         {
-            string plugin = "ISY";
-
             System.Windows.Forms.MessageBox.Show("Enter", "In getFamily", MessageBoxButtons.OK);
 
-            return (plugin);
+            return ("ISY");
            }
 
 	    /// <summary>
@@ -349,17 +343,15 @@ namespace FENVEZA {
 	    /// </summary>
 		/// <returns></returns>
 		private long isy_control(string id, string control, string action) {
-		    node dev = new node();
+		    node dev;
 		    int raw_val;
-            string node_name;
             int node_id;
 
 		    // There are two formats: FENVEZA_x combine with dev.getID()
 		    //  or use the Address/Name directly.
 		    if (id.StartsWith("fenveza_", System.StringComparison.OrdinalIgnoreCase)) {
 		    
-                node_name = id.Substring(8);
-                node_id = Int32.Parse(node_name);
+                node_id = Int32.Parse(id.Substring(8));
                 dev = m_isy_info.FindNodeByID(node_id);
 		    
 		    } else
@@ -587,42 +579,32 @@ namespace FENVEZA {
 
 		/****** Utility functions to MLServer ******/
 		private string GetVariable (string var_name) {
-			string val;
-
 			Type ObjType = mlServer.GetType();
 			object [] Args = {var_name};
-			val = (string)ObjType.InvokeMember("getVariable", BindingFlags.InvokeMethod,
+			return (string)ObjType.InvokeMember("getVariable", BindingFlags.InvokeMethod,
 					null, mlServer, Args);
-
-			return (val);
 		}
 
 		private void SetVariable (string var_name, string value) {
-			string rtn;
-
 			Type ObjType = mlServer.GetType();
 			object [] Args = {var_name, value};
-			rtn = (string)ObjType.InvokeMember("setVariable", BindingFlags.InvokeMethod,
+			ObjType.InvokeMember("setVariable", BindingFlags.InvokeMethod,
 					null, mlServer, Args);
 		}
 
 		private void DeleteVariable (string var_name) {
-			string rtn;
-
 			Type ObjType = mlServer.GetType();
 			object [] Args = {var_name};
-			rtn = (string)ObjType.InvokeMember("deleteVariable", BindingFlags.InvokeMethod,
+			ObjType.InvokeMember("deleteVariable", BindingFlags.InvokeMethod,
 					null, mlServer, Args);
 		}
 
 
 		internal void UserCommand(string cmd_name, string cmd_args) {
-			string rtn;
-
 			Type ObjType = mlServer.GetType();
 			object [] Args = {cmd_args};
 			try {
-				rtn = (string)ObjType.InvokeMember(cmd_name, BindingFlags.InvokeMethod,
+				ObjType.InvokeMember(cmd_name, BindingFlags.InvokeMethod,
 					null, mlServer, Args);
 			} catch (Exception e) {
 				isy_logger.WriteEntry ("invoke failed: " + e.Message);
@@ -630,12 +612,10 @@ namespace FENVEZA {
 		}
 
 		internal void LogMLEvent (string name, string event_text) {
-			string rtn;
-
 			Type ObjType = mlServer.GetType();
 			object [] Args = {name, event_text};
 			try {
-				rtn = (string)ObjType.InvokeMember("LogMLEvent", BindingFlags.InvokeMethod,
+				ObjType.InvokeMember("LogMLEvent", BindingFlags.InvokeMethod,
 					null, mlServer, Args);
 			} catch (Exception e) {
 				isy_logger.WriteEntry ("invoke failed: " + e.Message);
@@ -643,13 +623,11 @@ namespace FENVEZA {
 		}
 
 	    internal void cmdReceive(string cmd_text) {
-            string rtn;
-
             Type ObjType = mlServer.GetType();
             object[] Args = { cmd_text };
             try
             {
-                rtn = (string)ObjType.InvokeMember("cmdReceive", BindingFlags.InvokeMethod,
+                ObjType.InvokeMember("cmdReceive", BindingFlags.InvokeMethod,
                     null, mlServer, Args);
             }
             catch (Exception e)
@@ -660,13 +638,11 @@ namespace FENVEZA {
 
 	    internal void cmdReceivePush(string cmd_text)
         {
-			string rtn;
-
 			Type ObjType = mlServer.GetType();
 			object [] Args = {cmd_text};
             try
             {
-                rtn = (string)ObjType.InvokeMember("cmdReceivePush", BindingFlags.InvokeMethod,
+                ObjType.InvokeMember("cmdReceivePush", BindingFlags.InvokeMethod,
                     null, mlServer, Args);
             }
             catch (Exception e)
