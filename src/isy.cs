@@ -567,7 +567,7 @@ namespace FENVEZA
 			m_node_cfg_url = "";
 			m_authorization = "";
 			m_description_url = "";
-			m_connection = 0;
+			m_connection = app_connection_status.UNKNOWN;
 			m_paused = false;
 			m_enabled_default = false;
 
@@ -667,7 +667,7 @@ namespace FENVEZA
 			m_node_cfg_url = "";
 			m_authorization = "";
 			m_description_url = "";
-			m_connection = 0;
+			m_connection = app_connection_status.UNKNOWN;
 
 			this.m_ip_address = ip;
 
@@ -791,7 +791,7 @@ namespace FENVEZA
 							if (theNode.Category == node.insteon_type_t.TYPE_CLIMATE)
 							{
 								etype = EventTypes.UPDATE_TEMP;
-								theNode.Capability = 0;
+								theNode.Capability = (int)node.isy_thermostat_cap_t.ISY_TH_TEMPERATURE;
 							}
 							else
 							{
@@ -812,29 +812,27 @@ namespace FENVEZA
 							etype = EventTypes.UPDATE_OL;
 							break;
 						case "CLISPH":
-							// The capability numbers match Capability() and the UPDATE_* handlers
-							// in ProcessEvent: 1 humidity, 2 setpoint, 3 heat, 4 cool and 5 mode.
-							theNode.Capability = 3;
+							theNode.Capability = (int)node.isy_thermostat_cap_t.ISY_TH_HEATSETPOINT;
 							theNode.Status = Action;
 							etype = EventTypes.UPDATE_HEAT_SETPOINT;
 							break;
 						case "CLISPC":
-							theNode.Capability = 4;
+							theNode.Capability = (int)node.isy_thermostat_cap_t.ISY_TH_COOLSETPOINT;
 							theNode.Status = Action;
 							etype = EventTypes.UPDATE_COOL_SETPOINT;
 							break;
 						case "CLISP":
-							theNode.Capability = 2;
+							theNode.Capability = (int)node.isy_thermostat_cap_t.ISY_TH_SETPOINT;
 							theNode.Status = Action;
 							etype = EventTypes.UPDATE_SETPOINT;
 							break;
 						case "CLIHUM":
-							theNode.Capability = 1;
+							theNode.Capability = (int)node.isy_thermostat_cap_t.ISY_TH_HUMIDITY;
 							theNode.Status = Action;
 							etype = EventTypes.UPDATE_HUMIDITY;
 							break;
 						case "CLIMD":
-							theNode.Capability = 5;
+							theNode.Capability = (int)node.isy_thermostat_cap_t.ISY_TH_MODE;
 							theNode.Status = Action;
 							etype = EventTypes.UPDATE_CLIMD;
 							break;
@@ -990,10 +988,8 @@ namespace FENVEZA
 							break;
 						case "_10":
 							this.etype = EventTypes.FLEX_ALERT;
-							// The electricity module is registered under feature id 21010 and the
-							// meter under 21011. These lookups only succeed if GetModulesConfig
-							// added them.
-							id = 21010;
+							// These lookups only succeed if GetModulesConfig added the modules.
+							id = (int)node.isy_module_type_t.FID_ISY_AUTO_DR;
 							theNode = _isy.FindNode(id.ToString());
 							
 							if (theNode.Name != "" && Action != "")
@@ -1004,7 +1000,7 @@ namespace FENVEZA
 								{
 									etype = EventTypes.ENERGY;
 
-									id = 21011;
+									id = (int)node.isy_module_type_t.FID_ISY_ELECTRICITY_METER;
 									theNode = _isy.FindNode(id.ToString());
 
 									try
@@ -1043,7 +1039,7 @@ namespace FENVEZA
 							{
 								isy_logger.WriteEntry("********* is this ever hit? *********");
 								// Energy Monitor Updates must be processed too.
-								id = 21010;
+								id = (int)node.isy_module_type_t.FID_ISY_AUTO_DR;
 								theNode = _isy.FindNode(id.ToString());
 
 								if (theNode.Name != "" && Action == "6")
@@ -1064,7 +1060,7 @@ namespace FENVEZA
 							break;
 						case "_11":
 							this.etype = EventTypes.CLIMATE;
-							id = 21020;
+							id = (int)node.isy_module_type_t.FID_ISY_WEATHER;
 							theNode = _isy.FindNode(id.ToString());
 							if (theNode.Name != "" && Action != "")
 							{
@@ -1097,7 +1093,7 @@ namespace FENVEZA
 							{
 								// Energy Monitor Event
 								this.etype = EventTypes.ENERGY;
-								id = 21011;
+								id = (int)node.isy_module_type_t.FID_ISY_ELECTRICITY_METER;
 								theNode = _isy.FindNode(id.ToString());
 
 								t_event		= energy_trigger_string(Action);
@@ -2134,7 +2130,7 @@ namespace FENVEZA
 		{
 			// A connection level of 0 means no description document was found, so there is no
 			// control URL to authenticate against.
-			if (m_connection == 0)
+			if (m_connection == app_connection_status.UNKNOWN)
 			{
 				// not connected
 				return false;
@@ -2293,7 +2289,7 @@ namespace FENVEZA
 				case "ST":
 					if (type == node.insteon_type_t.TYPE_CLIMATE)
 					{
-						return 0;
+						return (int)node.isy_thermostat_cap_t.ISY_TH_TEMPERATURE;
 					}
 					return 0;
 				case "RR":
@@ -2301,17 +2297,17 @@ namespace FENVEZA
 				case "OL":
 					return 0;
 				case "CLIMD":
-					return 5;
+					return (int)node.isy_thermostat_cap_t.ISY_TH_MODE;
 				case "CLIFS":
 					return 0;
 				case "CLISP":
-					return 2;
+					return (int)node.isy_thermostat_cap_t.ISY_TH_SETPOINT;
 				case "CLISPH":
-					return 3;
+					return (int)node.isy_thermostat_cap_t.ISY_TH_HEATSETPOINT;
 				case "CLISPC":
-					return 4;
+					return (int)node.isy_thermostat_cap_t.ISY_TH_COOLSETPOINT;
 				case "CLIHUM":
-					return 1;
+					return (int)node.isy_thermostat_cap_t.ISY_TH_HUMIDITY;
 				default:
 					return 0;
 			}
@@ -4119,7 +4115,7 @@ namespace FENVEZA
 				foreach (CYROTIXServices.Feature module in modules)
 				{
 					// Installed modules become nodes with their feature id as address. isyEvent
-					// looks them up by those ids (21010, 21011, 21020).
+					// looks them up by those ids.
 					if (module.isInstalled)
 					{
 						new_node					= new node();
@@ -4130,35 +4126,35 @@ namespace FENVEZA
 
 						switch (module.id)
 						{
-							case 21010:				// Flex Your Power
+							case (int)node.isy_module_type_t.FID_ISY_AUTO_DR:				// Flex Your Power
 								new_node.Type		= "500.6.0.0";
 								isy_logger.WriteEntry(NOTICE,"Adding FLEX Your Power Module");
 								nodelist_in_use.WaitOne();
 								isy_node.Add(new_node);
 								nodelist_in_use.ReleaseMutex();
 								break;
-							case 21011:				// Electricity Monitor
+							case (int)node.isy_module_type_t.FID_ISY_ELECTRICITY_METER:				// Electricity Monitor
 								new_node.Type		= "500.10.0.0";
 								isy_logger.WriteEntry(NOTICE,"Adding Electricity Meter Module");
 								nodelist_in_use.WaitOne();
 								isy_node.Add(new_node);
 								nodelist_in_use.ReleaseMutex();
 								break;
-							case 21020:				// Weather Bug
+							case (int)node.isy_module_type_t.FID_ISY_WEATHER:				// Weather Bug
 								new_node.Type		= "500.11.0.0";
 								isy_logger.WriteEntry(NOTICE,"Adding WeatherBug Module");
 								nodelist_in_use.WaitOne();
 								isy_node.Add(new_node);
 								nodelist_in_use.ReleaseMutex();
 								break;
-							case 21040:				// Networking
+							case (int)node.isy_module_type_t.FID_ISY_WEB_MODULE:				// Networking
 								new_node.Type		= "500.40.0.0";
 								isy_logger.WriteEntry(NOTICE,"Enabling support for Network Resources.");
 								nodelist_in_use.WaitOne();
 								isy_node.Add(new_node);
 								nodelist_in_use.ReleaseMutex();
 								break;
-							case 21060:				// A10/X10 Devices
+							case (int)node.isy_module_type_t.FID_ISY_INSTEON_A10:				// A10/X10 Devices
 								new_node.Type		= "500.60.0.0";
 								isy_logger.WriteEntry(NOTICE,"Enabling support for A10/X10 Devices.");
 								nodelist_in_use.WaitOne();
@@ -4640,7 +4636,7 @@ namespace FENVEZA
 					break;
 				case isy.EventTypes.UPDATE_TEMP:
 					event_node					= isy_event.getNode;
-					event_node.Capability		= 0;
+					event_node.Capability		= (int)node.isy_thermostat_cap_t.ISY_TH_TEMPERATURE;
 					isy_logger.WriteEntry(WEBSERV, event_node.FullName + " now at " + isy_event.Action);
 					if (node_subscribers != null)
 					{
@@ -4657,7 +4653,7 @@ namespace FENVEZA
 					break;
 				case isy.EventTypes.UPDATE_SETPOINT:
 					event_node					= isy_event.getNode;
-					event_node.Capability		= 2;
+					event_node.Capability		= (int)node.isy_thermostat_cap_t.ISY_TH_SETPOINT;
 					if (node_subscribers != null)
 					{
 						node_subscribers(this, new updateEventArgs(event_node));
@@ -4672,7 +4668,7 @@ namespace FENVEZA
 					break;
 				case isy.EventTypes.UPDATE_HEAT_SETPOINT:
 					event_node					= isy_event.getNode;
-					event_node.Capability		= 3;
+					event_node.Capability		= (int)node.isy_thermostat_cap_t.ISY_TH_HEATSETPOINT;
 					if (node_subscribers != null)
 					{
 						node_subscribers(this, new updateEventArgs(event_node));
@@ -4687,7 +4683,7 @@ namespace FENVEZA
 					break;
 				case isy.EventTypes.UPDATE_COOL_SETPOINT:
 					event_node					= isy_event.getNode;
-					event_node.Capability		= 4;
+					event_node.Capability		= (int)node.isy_thermostat_cap_t.ISY_TH_COOLSETPOINT;
 					if (node_subscribers != null)
 					{
 						node_subscribers(this, new updateEventArgs(event_node));
@@ -4702,7 +4698,7 @@ namespace FENVEZA
 					break;
 				case isy.EventTypes.UPDATE_CLIMD:
 					event_node					= isy_event.getNode;
-					event_node.Capability		= 5;
+					event_node.Capability		= (int)node.isy_thermostat_cap_t.ISY_TH_MODE;
 					if (node_subscribers != null)
 					{
 						node_subscribers(this, new updateEventArgs(event_node));
@@ -4719,7 +4715,7 @@ namespace FENVEZA
 					break;
 				case isy.EventTypes.UPDATE_HUMIDITY:
 					event_node					= isy_event.getNode;
-					event_node.Capability		= 1;
+					event_node.Capability		= (int)node.isy_thermostat_cap_t.ISY_TH_HUMIDITY;
 					if (node_subscribers != null)
 					{
 						node_subscribers(this, new updateEventArgs(event_node));
