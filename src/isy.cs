@@ -141,7 +141,7 @@ namespace FENVEZA
 				matches = 1;
 				foreach (string member in a_scene.Members())
 				{
-					a_node = FindNode((string) member);
+					a_node = FindNode(member);
 					
 					if (a_node.Configured == true)
 					{
@@ -240,13 +240,13 @@ namespace FENVEZA
 					{
 						isy_logger.WriteEntry(NOTICE,"Scene " + a_scene.Name + " has " + scene_members.Length.ToString() + " profiles.");
 
-						foreach (FENVEZA.CYROTIXServices.SceneProfile node in scene_members)
+						foreach (FENVEZA.CYROTIXServices.SceneProfile member in scene_members)
 						{
-							isy_logger.WriteEntry(NOTICE, "   " + node.node + 
-								" OL: " + node.OL +
-								" RR: " + node.RR + 
-								" olspec: " + node.OLSpecified + 
-								" rrspec: " + node.RRSpecified);
+							isy_logger.WriteEntry(NOTICE, "   " + member.node + 
+								" OL: " + member.OL +
+								" RR: " + member.RR + 
+								" olspec: " + member.OLSpecified + 
+								" rrspec: " + member.RRSpecified);
 						}
 						Thread.Sleep(25);
 					}
@@ -372,17 +372,13 @@ namespace FENVEZA
 		//---------------------------------------------------------------------
 		internal string RESTActivateNetworkResource(string id)
 		{
-			string url = "/rest/networking/resources/" + id;
-			string response = this.REST(url);
-
-			return response;
+			return this.REST("/rest/networking/resources/" + id);
 		}
 
 		//---------------------------------------------------------------------
 		internal void RESTQueryNetworkResources()
 		{
-			string url		= "/rest/networking/resources";
-			string response = this.REST(url);
+			string response = this.REST("/rest/networking/resources");
 
 			XmlDocument doc = new XmlDocument(); 
 			// External entity resolution is disabled for controller-supplied XML. The same holds
@@ -456,37 +452,25 @@ namespace FENVEZA
 		//---------------------------------------------------------------------
 		internal string RESTQueryDevice(string id)
 		{
-			string url		= "/rest/status/" + id;
-			string response = this.REST(url);
-
-			return response;
+			return this.REST("/rest/status/" + id);
 		}
 
 		//---------------------------------------------------------------------
 		internal string RESTNodeInfo(string id)
 		{
-			string url		= "/rest/nodes/" + id + "/";
-			string response = this.REST(url);
-
-			return response;
+			return this.REST("/rest/nodes/" + id + "/");
 		}
 
 		//---------------------------------------------------------------------
 		internal string RESTPgmInfo(string id)
 		{
-			string url		= "/rest/programs/" + id;
-			string response = this.REST(url);
-
-			return response;
+			return this.REST("/rest/programs/" + id);
 		}
 
 		//---------------------------------------------------------------------
 		internal string RESTConfig()
 		{
-			string url		= "/rest/config";
-			string response = this.REST(url);
-
-			return response;
+			return this.REST("/rest/config");
 		}
 
 		//---------------------------------------------------------------------
@@ -1305,22 +1289,22 @@ namespace FENVEZA
 			}
 
 			//*****************************************************************
-			private bool		parse_event(string m_xml)
+			private bool		parse_event(string xml_str)
 			{
 				XmlDocument			device_doc	= new XmlDocument();
-				XmlNode				node		= null;
+				XmlNode				root		= null;
 
 				device_doc.XmlResolver			= null;
 
 				try
 				{
-					device_doc.LoadXml(m_xml);
+					device_doc.LoadXml(xml_str);
 				}
 				catch
 				{
 					isy_logger.WriteEntry(ERROR,"ISY Message: XML is invalid.");
-					isy_logger.WriteEntry(DEBUG2," -> " + m_xml);
-					isy_logger.WriteEntry(DUMP,"xml = " + m_xml);
+					isy_logger.WriteEntry(DEBUG2," -> " + xml_str);
+					isy_logger.WriteEntry(DUMP,"xml = " + xml_str);
 					return false;
 				}
 
@@ -1328,7 +1312,7 @@ namespace FENVEZA
 				{
 					// DocumentElement returns null rather than throwing. The catch does not cover
 					// a missing root; the AddNamespace below would fail instead.
-					node				= device_doc.DocumentElement;
+					root				= device_doc.DocumentElement;
 				}
 				catch
 				{
@@ -1341,26 +1325,26 @@ namespace FENVEZA
 
 				// Child elements are matched in the root's own namespace, whatever URI the
 				// controller uses.
-				xmlnsManager.AddNamespace("evnt",node.NamespaceURI); 
+				xmlnsManager.AddNamespace("evnt",root.NamespaceURI); 
 
 				try
 				{                    
 					// All four elements are required. Any missing one drops the event.
-					Control = node.SelectSingleNode("evnt:control", xmlnsManager).InnerText;
-					Action = node.SelectSingleNode("evnt:action", xmlnsManager).InnerText;
-					this.Node = node.SelectSingleNode("evnt:node", xmlnsManager).InnerText;
-					EventInfo = node.SelectSingleNode("evnt:eventInfo", xmlnsManager).InnerText;                        
+					Control = root.SelectSingleNode("evnt:control", xmlnsManager).InnerText;
+					Action = root.SelectSingleNode("evnt:action", xmlnsManager).InnerText;
+					this.Node = root.SelectSingleNode("evnt:node", xmlnsManager).InnerText;
+					EventInfo = root.SelectSingleNode("evnt:eventInfo", xmlnsManager).InnerText;                        
 				}
 				catch
 				{
 					isy_logger.WriteEntry(ERROR,"ISY Message: XML missing a required element.");
-					isy_logger.WriteEntry(DUMP,"  xml= " + m_xml);
+					isy_logger.WriteEntry(DUMP,"  xml= " + xml_str);
 					return false;
 				}
 				
-				XmlNode				eventInfo	= node.SelectSingleNode("evnt:eventInfo", xmlnsManager);
+				XmlNode				eventInfo	= root.SelectSingleNode("evnt:eventInfo", xmlnsManager);
                 
-				isy_logger.WriteEntry(DUMP,"Entering parse event with " + m_xml);
+				isy_logger.WriteEntry(DUMP,"Entering parse event with " + xml_str);
 				isy_logger.WriteEntry(DEBUG2, "   control = [" + Control + "] action = [" + Action 
 					+ "] node = [" + Node + "] eventinfo = [" + EventInfo + "]");
 
@@ -1644,7 +1628,7 @@ namespace FENVEZA
 					{
 						isy_logger.WriteEntry(ERROR,"ISY update message: XML for " + Action + ", missing a required element.");
 						isy_logger.WriteEntry(NOTICE,"event info = " + eventInfo.InnerXml);
-						isy_logger.WriteEntry(DEBUG1,"Full XML = " + m_xml);
+						isy_logger.WriteEntry(DEBUG1,"Full XML = " + xml_str);
 						return false;
 					}
 				}
@@ -2484,12 +2468,10 @@ namespace FENVEZA
 				binding.MaxBufferSize					= 131072;
 				binding.KeepAliveEnabled 				= false;						// don't think ISY uses Keep-Alives.
 
-				CompositeDuplexBindingElement		cdbe			= new CompositeDuplexBindingElement();
-			
-				TextMessageEncodingBindingElement		textBindingEcoding	= new TextMessageEncodingBindingElement();
-				textBindingEcoding.ReaderQuotas.MaxStringContentLength  = 16384;
+				TextMessageEncodingBindingElement		textBindingEncoding	= new TextMessageEncodingBindingElement();
+				textBindingEncoding.ReaderQuotas.MaxStringContentLength  = 16384;
 				
-				BindingElement[]					bindingElements		= new BindingElement[] { textBindingEcoding, binding };
+				BindingElement[]					bindingElements		= new BindingElement[] { textBindingEncoding, binding };
 				
 				CustomBinding						customBinding		= new CustomBinding(bindingElements);
 				
@@ -2821,12 +2803,12 @@ namespace FENVEZA
 
 						if (scene_members != null && scene_members.Length > 0)
 						{
-							foreach (CYROTIXServices.SceneProfile node in scene_members)
+							foreach (CYROTIXServices.SceneProfile member in scene_members)
 							{
 								// Each member is stored with its on-level and ramp rate. The
 								// member's on-level later serves as the scene's "ON" target in the
 								// scene checks.
-								new_node.Add(node.node, (int)node.OL, (int)node.RR);
+								new_node.Add(member.node, member.OL, member.RR);
 							}
 						}
 						else
@@ -3366,7 +3348,7 @@ namespace FENVEZA
 		{
 			// Scales a percent to a 0..255 level. Math.Round uses banker's rounding here, so 50%
 			// gives 127.5, which rounds to 128, and 100% gives 255.
-			return (int)Math.Round((double)((double)percent/100.0)*255.0);
+			return (int)Math.Round(percent/100.0*255.0);
 		}
 		internal string Level2Percent(string level)
 		{
@@ -3656,7 +3638,6 @@ namespace FENVEZA
 			bool								is_send_ok		= false;
 			bool								query_after		= false;
 			CYROTIXServices.UDIServiceParam		param			= new CYROTIXServices.UDIServiceParam();
-			double								tmp;
 
 			try
 			{
@@ -3729,9 +3710,7 @@ namespace FENVEZA
 				{
 					// Setpoints are sent doubled. For example, an action of "72" goes out as
 					// "144". A non-numeric action is sent unchanged.
-					tmp								= double.Parse(action);
-					tmp								*= 2;
-					action							= tmp.ToString();
+					action = (double.Parse(action) * 2).ToString();
 				}
 				catch
 				{}
@@ -3744,9 +3723,7 @@ namespace FENVEZA
 				// BUG Fix: whole degrees only for CLISP value
 				try
 				{
-					tmp							= double.Parse(action);
-					tmp							*= 2;
-					action						= tmp.ToString();
+					action = (double.Parse(action) * 2).ToString();
 				}
 				catch
 				{}
@@ -3759,9 +3736,7 @@ namespace FENVEZA
 				// BUG Fix: whole degrees only for CLISP value
 				try
 				{
-					tmp							= double.Parse(action);
-					tmp							*= 2;
-					action						= tmp.ToString();
+					action = (double.Parse(action) * 2).ToString();
 				}
 				catch
 				{}
@@ -4271,7 +4246,7 @@ namespace FENVEZA
 			
 			if (response.StartsWith("<?xml"))
 			{
-				XmlNode				node;
+				XmlNode				key;
 				XmlNode				parent;
 				XmlNodeList			nodes;
 				Hashtable			folder_lookup		= new Hashtable();
@@ -4296,12 +4271,12 @@ namespace FENVEZA
 				// The first child of the wrapper carries the program key and the second holds the
 				// program list. A reply with fewer than two children makes ChildNodes[1] null, and
 				// the next line then throws.
-				node						= xml_node.ChildNodes[0];
+				key							= xml_node.ChildNodes[0];
 				parent						= xml_node.ChildNodes[1];
 
 				nodes						= parent.ChildNodes;
 
-				isy_logger.WriteEntry(DEBUG2, "Key = " + node.InnerText);
+				isy_logger.WriteEntry(DEBUG2, "Key = " + key.InnerText);
 
 				// Pass one collects folder ids and names. Folders must be known before pass two
 				// can resolve a parent id to a folder name.
@@ -4418,7 +4393,7 @@ namespace FENVEZA
 						}
 					}
 
-					a_program.Key					= node.InnerText;
+					a_program.Key					= key.InnerText;
 
 					a_program.Type					= "100.0.0.0";
 
@@ -4470,7 +4445,7 @@ namespace FENVEZA
 			{
 				XmlDocument												device_doc;
 				string													xml;
-				XmlNode													node;
+				XmlNode													root;
 				XmlNodeList												nodes;
 				string													arg;
 				string													status;
@@ -4487,9 +4462,9 @@ namespace FENVEZA
 
 				device_doc.LoadXml(xml);
 
-				node														= device_doc.FirstChild;
+				root														= device_doc.FirstChild;
 
-				nodes														= node.ChildNodes;
+				nodes														= root.ChildNodes;
 
 				foreach (XmlNode a_node in nodes)
 				{
