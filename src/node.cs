@@ -1055,8 +1055,7 @@ namespace FENVEZA
                         // Scales a 0 to 255 level to a percentage, since 0.39215686 is 100/255.
                         // For example, 255 gives 100%, 128 gives 50% (50.196 rounded) and 0 gives
                         // 0%.
-                        int m_temp1 = (int)Math.Round(m_on_level * 0.39215686);
-                        retval = m_temp1.ToString() + "%";
+                        retval = ((int)Math.Round(m_on_level * 0.39215686)).ToString() + "%";
                         break;
                     default:
                         retval = m_on_level.ToString();
@@ -1470,14 +1469,12 @@ namespace FENVEZA
                         retval = "Inval";
                     break;
                 case insteon_type_t.TYPE_WEATHER_MOD:
-                    double temp = Weather.Temperature;
-                    retval = temp.ToString() + Weather.TemperatureUnit;
+                    retval = Weather.Temperature.ToString() + Weather.TemperatureUnit;
                     break;
                 case insteon_type_t.TYPE_ENERGY_MOD:
                     // The energy module summary shows the meter-wide Total, not a per-channel
                     // value.
-                    double e_temp = ElectricMeter.Total;
-                    retval = e_temp.ToString() + "W";
+                    retval = ElectricMeter.Total.ToString() + "W";
                     break;
                 case insteon_type_t.TYPE_FLEX_MOD:
                     retval = "false";
@@ -1490,62 +1487,37 @@ namespace FENVEZA
                         case isy_thermostat_cap_t.ISY_TH_TEMPERATURE:
                             if (Thermostat.Primary)
                             {
-                                double temp1th = Thermostat.Temperature;
                                 // The "#.#" format drops trailing zeros and shows a zero value as
                                 // an empty string followed by the degree sign. For example, 72.0
                                 // shows as "72°" and 72.5 as "72.5°".
-                                retval = temp1th.ToString("#.#") + "°";
+                                retval = Thermostat.Temperature.ToString("#.#") + "°";
                             }
                             else
-                            {
-                                int tempm = Thermostat.HeatCoolState;
-                                retval = tempm.ToString();
-                            }
+                                retval = Thermostat.HeatCoolState.ToString();
                             break;
                         case isy_thermostat_cap_t.ISY_TH_HUMIDITY:
                             if (Thermostat.Primary)
-                            {
-                                double temp2th = Thermostat.Humidity;
-                                retval = temp2th.ToString("#.#") + "%";
-                            }
+                                retval = Thermostat.Humidity.ToString("#.#") + "%";
                             else
-                            {
-                                int tempm = Thermostat.HeatCoolState;
-                                retval = tempm.ToString();
-                            }
+                                retval = Thermostat.HeatCoolState.ToString();
                             break;
                         case isy_thermostat_cap_t.ISY_TH_SETPOINT:
                             if (Thermostat.Primary)
-                            {
-                                double temp3th = Thermostat.SetPoint;
-                                retval = temp3th.ToString("#.#") + "°";
-                            }
+                                retval = Thermostat.SetPoint.ToString("#.#") + "°";
                             else
-                            {
-                                int tempm = Thermostat.HeatCoolState;
-                                retval = tempm.ToString();
-                            }
+                                retval = Thermostat.HeatCoolState.ToString();
                             break;
                         case isy_thermostat_cap_t.ISY_TH_HEATSETPOINT:
                             if (Thermostat.Primary)
-                            {
-                                double temp4th = Thermostat.HeatSetPoint;
-                                retval = temp4th.ToString("#.#") + "°";
-                            }
+                                retval = Thermostat.HeatSetPoint.ToString("#.#") + "°";
                             else
-                            {
-                                int tempm = Thermostat.HeatCoolState;
-                                retval = tempm.ToString();
-                            }
+                                retval = Thermostat.HeatCoolState.ToString();
                             break;
                         case isy_thermostat_cap_t.ISY_TH_COOLSETPOINT:
                             if (Thermostat.Primary)
                                 retval = Thermostat.CoolSetPoint.ToString("#.#") + "°";
                             else
-                            {
-                                int tempm = Thermostat.HeatCoolState;
-                                retval = tempm.ToString();
-                            }
+                                retval = Thermostat.HeatCoolState.ToString();
                             break;
                         case isy_thermostat_cap_t.ISY_TH_MODE:
                             if (Thermostat.Primary)
@@ -1604,277 +1576,276 @@ namespace FENVEZA
         /// </summary>
         public string DeviceString()
         {
-            string[] temp = new string[4];
-            int m_vermajor;
-            int m_verminor;
-            string m_version;
+            string[] fields;
+            int major;
+            int minor;
+            string version;
 
             // A type without a dot is treated as a scene before any field is parsed. A dotted type
-            // must still have at least three fields, or the temp[2] parse below throws.
+            // must still have at least three fields, or the fields[2] parse below throws.
             if (!Type.Contains("."))
                 return "Scene";
-            string fq = Type;
-            temp = fq.Split(('.'));
+            fields = Type.Split('.');
             // The third dotted field of the type packs the version into one byte: the high nibble
             // is the major number and the low nibble the minor. For example, "1.9.65" gives 65 =
             // 0x41, which shows as " V4.1".
-            m_vermajor = (int.Parse(temp[2]) & 0xF0) >> 4;
-            m_verminor = int.Parse(temp[2]) & 0x0F;
-            m_version = " V" + m_vermajor.ToString() + "." + m_verminor.ToString();
+            major = (int.Parse(fields[2]) & 0xF0) >> 4;
+            minor = int.Parse(fields[2]) & 0x0F;
+            version = " V" + major.ToString() + "." + minor.ToString();
 
-            if (temp[0] == "0")
+            if (fields[0] == "0")
             {
-                switch (temp[1])
+                switch (fields[1])
                 {
-                    case "0": return "ControLinc 2430" + m_version;
-                    case "4": return "ControLinc 2430" + m_version;
-                    case "5": return "RemoteLinc 2440" + m_version;
-                    case "6": return "Icon Tabletop Controller 2830" + m_version;
-                    case "8": return "EZBridge/EZServer" + m_version;
-                    case "9": return "SignaLinc RF Signal Enhancer 2442" + m_version;
-                    case "10": return "Balboa Instrument's Poolux LCD Controller" + m_version;
-                    case "11": return "Access Point 2443" + m_version;
-                    case "12": return "IES Color Touchscreen" + m_version;
-                    case "13": return "SmartLabs KeyFOB" + m_version;
-                    default: return "Unknown control device" + m_version + "(" + temp[1] + ")";
+                    case "0": return "ControLinc 2430" + version;
+                    case "4": return "ControLinc 2430" + version;
+                    case "5": return "RemoteLinc 2440" + version;
+                    case "6": return "Icon Tabletop Controller 2830" + version;
+                    case "8": return "EZBridge/EZServer" + version;
+                    case "9": return "SignaLinc RF Signal Enhancer 2442" + version;
+                    case "10": return "Balboa Instrument's Poolux LCD Controller" + version;
+                    case "11": return "Access Point 2443" + version;
+                    case "12": return "IES Color Touchscreen" + version;
+                    case "13": return "SmartLabs KeyFOB" + version;
+                    default: return "Unknown control device" + version + "(" + fields[1] + ")";
                 }
             }
-            else if (temp[0] == "1")
+            else if (fields[0] == "1")
             {
-                switch (temp[1])
+                switch (fields[1])
                 {
-                    case "0": return "LampLinc V2 2456D3" + m_version;
-                    case "1": return "SwitchLinc V2 Dimmer 600W 2476D" + m_version;
-                    case "2": return "In-LineLinc Dimmer 2475D" + m_version;
-                    case "3": return "Icon Switch Dimmer 2876D" + m_version;
-                    case "4": return "SwitchLinc V2 Dimmer 1000W 2476DH" + m_version;
-                    case "5": return "KeypadLinc Dimmer Countdown Timer 2484DWH8" + m_version;
-                    case "6": return "LampLinc 2-Pin 2456D2" + m_version;
-                    case "7": return "Icon LampLinc V2 2-Pin 2856D2" + m_version;
-                    case "8": return "SwitchLinc Dimmer count-down Timer 2484DWH8" + m_version;
-                    case "9": return "KeypadLinc Dimmer 2486D" + m_version;
-                    case "10": return "Icon In-Wall Controller 2886D" + m_version;
-                    case "11": return "Access point LampLinc 2458D3" + m_version;
-                    case "12": return "KeypadLinc Dimmer - 8 Button 2486DWH8" + m_version;
-                    case "13": return "SocketLinc 2454D" + m_version;
-                    case "15": return "LampLinc Dimmer, Dual-Band 2457D3" + m_version;
-                    case "19": return "Icon SwitchLinc Dimmer 2676D-B" + m_version;
-                    case "23": return "ToggleLinc Dimmer 2466D" + m_version;
-                    case "24": return "Icon SL Dimmer Inline Companion 2474D" + m_version;
-                    case "25": return "SwitchLinc 800W" + m_version;
-                    case "26": return "In-LineLinc Dimmer with Sense 2475D2" + m_version;
-                    case "27": return "KeypadLinc 6-button Dimmer 2486DWH6" + m_version;
-                    case "28": return "KeypadLinc 8-button Dimmer 2486DWH8" + m_version;
-                    case "29": return "SwitchLinc Dimmer 1200W 2476D" + m_version;
-                    default: return "Unknown dimmer device" + m_version + "(" + temp[1] + ")";
+                    case "0": return "LampLinc V2 2456D3" + version;
+                    case "1": return "SwitchLinc V2 Dimmer 600W 2476D" + version;
+                    case "2": return "In-LineLinc Dimmer 2475D" + version;
+                    case "3": return "Icon Switch Dimmer 2876D" + version;
+                    case "4": return "SwitchLinc V2 Dimmer 1000W 2476DH" + version;
+                    case "5": return "KeypadLinc Dimmer Countdown Timer 2484DWH8" + version;
+                    case "6": return "LampLinc 2-Pin 2456D2" + version;
+                    case "7": return "Icon LampLinc V2 2-Pin 2856D2" + version;
+                    case "8": return "SwitchLinc Dimmer count-down Timer 2484DWH8" + version;
+                    case "9": return "KeypadLinc Dimmer 2486D" + version;
+                    case "10": return "Icon In-Wall Controller 2886D" + version;
+                    case "11": return "Access point LampLinc 2458D3" + version;
+                    case "12": return "KeypadLinc Dimmer - 8 Button 2486DWH8" + version;
+                    case "13": return "SocketLinc 2454D" + version;
+                    case "15": return "LampLinc Dimmer, Dual-Band 2457D3" + version;
+                    case "19": return "Icon SwitchLinc Dimmer 2676D-B" + version;
+                    case "23": return "ToggleLinc Dimmer 2466D" + version;
+                    case "24": return "Icon SL Dimmer Inline Companion 2474D" + version;
+                    case "25": return "SwitchLinc 800W" + version;
+                    case "26": return "In-LineLinc Dimmer with Sense 2475D2" + version;
+                    case "27": return "KeypadLinc 6-button Dimmer 2486DWH6" + version;
+                    case "28": return "KeypadLinc 8-button Dimmer 2486DWH8" + version;
+                    case "29": return "SwitchLinc Dimmer 1200W 2476D" + version;
+                    default: return "Unknown dimmer device" + version + "(" + fields[1] + ")";
                 }
             }
-            else if (temp[0] == "2")
+            else if (fields[0] == "2")
             {
-                switch (temp[1])
+                switch (fields[1])
                 {
-                    case "5": return "KeypadLinc Relay 8-Button 2486SWH8" + m_version;
-                    case "6": return "Outdoor ApplianceLinc 2456S3E" + m_version;
-                    case "7": return "TimerLinc 2456S3" + m_version;
-                    case "8": return "OutletLinc 2473S" + m_version;
-                    case "9": return "ApplianceLinc 2456S3" + m_version;
-                    case "10": return "SwitchLinc Relay 2476S" + m_version;
-                    case "11": return "Icon On Off Switch 2876S" + m_version;
-                    case "12": return "Icon Appliance Adapter 2856S3" + m_version;
-                    case "13": return "ToggleLinc Relay 2466S" + m_version;
-                    case "14": return "SwitchLinc Relay Countdown timer 2466ST" + m_version;
-                    case "15": return "KeypadLinc On/Off Switch 2486SWH6" + m_version;
-                    case "16": return "In-LineLinc Relay 2475D" + m_version;
-                    case "17": return "EZSwitch30 (240v, 30A load controller)" + m_version;
-                    case "18": return "Icon SL Relay Inline Companion" + m_version;
-                    case "19": return "ICON SwitchLinc Relay 2676R-B" + m_version;
-                    case "20": return "In-LineLinc Relay with Sense 2475S2" + m_version;
-                    case "21": return "SwitchLinc Relay with Sense 2476S2" + m_version;
-                    default: return "Unknown Lighing Control" + m_version + "(" + temp[1] + ")";
+                    case "5": return "KeypadLinc Relay 8-Button 2486SWH8" + version;
+                    case "6": return "Outdoor ApplianceLinc 2456S3E" + version;
+                    case "7": return "TimerLinc 2456S3" + version;
+                    case "8": return "OutletLinc 2473S" + version;
+                    case "9": return "ApplianceLinc 2456S3" + version;
+                    case "10": return "SwitchLinc Relay 2476S" + version;
+                    case "11": return "Icon On Off Switch 2876S" + version;
+                    case "12": return "Icon Appliance Adapter 2856S3" + version;
+                    case "13": return "ToggleLinc Relay 2466S" + version;
+                    case "14": return "SwitchLinc Relay Countdown timer 2466ST" + version;
+                    case "15": return "KeypadLinc On/Off Switch 2486SWH6" + version;
+                    case "16": return "In-LineLinc Relay 2475D" + version;
+                    case "17": return "EZSwitch30 (240v, 30A load controller)" + version;
+                    case "18": return "Icon SL Relay Inline Companion" + version;
+                    case "19": return "ICON SwitchLinc Relay 2676R-B" + version;
+                    case "20": return "In-LineLinc Relay with Sense 2475S2" + version;
+                    case "21": return "SwitchLinc Relay with Sense 2476S2" + version;
+                    default: return "Unknown Lighing Control" + version + "(" + fields[1] + ")";
                 }
             }
-            else if (temp[0] == "3")
+            else if (fields[0] == "3")
             {
-                switch (temp[1])
+                switch (fields[1])
                 {
-                    default: return "Network Bridge" + m_version;
+                    default: return "Network Bridge" + version;
                 }
             }
-            else if (temp[0] == "4")
+            else if (fields[0] == "4")
             {
-                switch (temp[1])
+                switch (fields[1])
                 {
-                    case "0": return "EZFlora Sprinkler Controller" + m_version;
-                    default: return "Irrigation Control" + m_version + "(" + temp[1] + ")";
+                    case "0": return "EZFlora Sprinkler Controller" + version;
+                    default: return "Irrigation Control" + version + "(" + fields[1] + ")";
                 }
             }
-            else if (temp[0] == "5")
+            else if (fields[0] == "5")
             {
-                switch (temp[1])
+                switch (fields[1])
                 {
-                    case "0": return "Broan SMSC080 Exhaust Fan" + m_version;
-                    case "1": return "Compacta EZTherm" + m_version;
-                    case "2": return "Broan SMSC110 Exhaust Fan" + m_version;
-                    case "3": return "INSTEON Thermostate Adapter 2441V" + m_version;
-                    case "4": return "Compacta EZThermx Thermostat" + m_version;
-                    case "5": return "Broan, Venmar, BEST Rangehoods" + m_version;
-                    case "6": return "Broan SmartSense Make-up Damper" + m_version;
-                    default: return "Climate Control" + m_version + "(" + temp[1] + ")";
+                    case "0": return "Broan SMSC080 Exhaust Fan" + version;
+                    case "1": return "Compacta EZTherm" + version;
+                    case "2": return "Broan SMSC110 Exhaust Fan" + version;
+                    case "3": return "INSTEON Thermostate Adapter 2441V" + version;
+                    case "4": return "Compacta EZThermx Thermostat" + version;
+                    case "5": return "Broan, Venmar, BEST Rangehoods" + version;
+                    case "6": return "Broan SmartSense Make-up Damper" + version;
+                    default: return "Climate Control" + version + "(" + fields[1] + ")";
                 }
             }
-            else if (temp[0] == "6")
+            else if (fields[0] == "6")
             {
-                switch (temp[1])
+                switch (fields[1])
                 {
-                    case "0": return "Compacta EZPool" + m_version;
-                    default: return "Pool & Spa Control" + m_version + "(" + temp[1] + ")";
+                    case "0": return "Compacta EZPool" + version;
+                    default: return "Pool & Spa Control" + version + "(" + fields[1] + ")";
                 }
             }
-            else if (temp[0] == "7")
+            else if (fields[0] == "7")
             {
-                switch (temp[1])
+                switch (fields[1])
                 {
-                    case "0": return "INSTEON IOLinc 2450" + m_version;
-                    case "1": return "Compacta EZSns1W Sensor Module" + m_version;
-                    case "2": return "Compacta EZIO8T I/O Module" + m_version;
-                    case "3": return "Compacta EZIO2x4 #5010D I/O Modle" + m_version;
-                    case "4": return "Compacta EZIO8SA I/O Module" + m_version;
-                    case "5": return "Compacta EZSnsRF #5010E RF Module" + m_version;
-                    case "6": return "Compacta EZISnsRf Sensor Module" + m_version;
-                    case "7": return "EZIO6I (6 input)" + m_version;
-                    case "8": return "EZIO4O (4 output)" + m_version;
-                    default: return "Sensor / Actuator" + m_version + "(" + temp[1] + ")";
+                    case "0": return "INSTEON IOLinc 2450" + version;
+                    case "1": return "Compacta EZSns1W Sensor Module" + version;
+                    case "2": return "Compacta EZIO8T I/O Module" + version;
+                    case "3": return "Compacta EZIO2x4 #5010D I/O Modle" + version;
+                    case "4": return "Compacta EZIO8SA I/O Module" + version;
+                    case "5": return "Compacta EZSnsRF #5010E RF Module" + version;
+                    case "6": return "Compacta EZISnsRf Sensor Module" + version;
+                    case "7": return "EZIO6I (6 input)" + version;
+                    case "8": return "EZIO4O (4 output)" + version;
+                    default: return "Sensor / Actuator" + version + "(" + fields[1] + ")";
                 }
             }
-            else if (temp[0] == "8")
+            else if (fields[0] == "8")
             {
-                switch (temp[1])
+                switch (fields[1])
                 {
-                    default: return "Home Entertainment" + m_version + "(" + temp[1] + ")";
+                    default: return "Home Entertainment" + version + "(" + fields[1] + ")";
                 }
             }
-            else if (temp[0] == "9")
+            else if (fields[0] == "9")
             {
-                switch (temp[1])
+                switch (fields[1])
                 {
-                    case "0": return "Compacta EZEnergy" + m_version;
-                    case "1": return "OnSitePro Leak Detector" + m_version;
-                    case "2": return "OnSitePro Control Valve" + m_version;
-                    case "3": return "Energy Inc. TED 5000 MTU" + m_version;
-                    case "4": return "Energy Inc. TED 5000 Gateway" + m_version;
-                    case "5": return "Energy Inc. TED 5000 Gateway" + m_version;
-                    case "6": return "Energy Inc. TED 3000 MTU" + m_version;
-                    default: return "Energy Management" + m_version + "(" + temp[1] + ")";
+                    case "0": return "Compacta EZEnergy" + version;
+                    case "1": return "OnSitePro Leak Detector" + version;
+                    case "2": return "OnSitePro Control Valve" + version;
+                    case "3": return "Energy Inc. TED 5000 MTU" + version;
+                    case "4": return "Energy Inc. TED 5000 Gateway" + version;
+                    case "5": return "Energy Inc. TED 5000 Gateway" + version;
+                    case "6": return "Energy Inc. TED 3000 MTU" + version;
+                    default: return "Energy Management" + version + "(" + fields[1] + ")";
                 }
             }
-            else if (temp[0] == "10")
+            else if (fields[0] == "10")
             {
-                switch (temp[1])
+                switch (fields[1])
                 {
-                    default: return "Built-in Appliance Control" + m_version + "(" + temp[1] + ")";
+                    default: return "Built-in Appliance Control" + version + "(" + fields[1] + ")";
                 }
             }
-            else if (temp[0] == "11")
+            else if (fields[0] == "11")
             {
-                switch (temp[1])
+                switch (fields[1])
                 {
-                    default: return "Plumbing" + m_version + "(" + temp[1] + ")";
+                    default: return "Plumbing" + version + "(" + fields[1] + ")";
                 }
             }
-            else if (temp[0] == "12")
+            else if (fields[0] == "12")
             {
-                switch (temp[1])
+                switch (fields[1])
                 {
-                    default: return "Communication" + m_version + "(" + temp[1] + ")";
+                    default: return "Communication" + version + "(" + fields[1] + ")";
                 }
             }
-            else if (temp[0] == "13")
+            else if (fields[0] == "13")
             {
-                switch (temp[1])
+                switch (fields[1])
                 {
-                    default: return "Computer Control" + m_version + "(" + temp[1] + ")";
+                    default: return "Computer Control" + version + "(" + fields[1] + ")";
                 }
             }
-            else if (temp[0] == "14")
+            else if (fields[0] == "14")
             {
-                switch (temp[1])
+                switch (fields[1])
                 {
-                    case "0": return "Somfy Drape Controller RF Bridge" + m_version;
-                    default: return "Window Coverings" + m_version + "(" + temp[1] + ")";
+                    case "0": return "Somfy Drape Controller RF Bridge" + version;
+                    default: return "Window Coverings" + version + "(" + fields[1] + ")";
                 }
             }
-            else if (temp[0] == "15")
+            else if (fields[0] == "15")
             {
-                switch (temp[1])
+                switch (fields[1])
                 {
-                    case "0": return "Weiland Doors' Central Drive Controller" + m_version;
-                    case "1": return "Weiland Doors' Secondary Drive" + m_version;
-                    case "2": return "Weiland Doors' Assist Drive" + m_version;
-                    case "3": return "Weiland Doors' Elevation Drive" + m_version;
-                    default: return "Access Control" + m_version + "(" + temp[1] + ")";
+                    case "0": return "Weiland Doors' Central Drive Controller" + version;
+                    case "1": return "Weiland Doors' Secondary Drive" + version;
+                    case "2": return "Weiland Doors' Assist Drive" + version;
+                    case "3": return "Weiland Doors' Elevation Drive" + version;
+                    default: return "Access Control" + version + "(" + fields[1] + ")";
                 }
             }
-            else if (temp[0] == "16")
+            else if (fields[0] == "16")
             {
-                switch (temp[1])
+                switch (fields[1])
                 {
-                    case "0": return "First Alert ONELink RF Bridge" + m_version;
-                    case "1": return "Motion Sensor 2420M" + m_version;
-                    case "2": return "TriggerLinc 2421" + m_version;
-                    default: return "Security" + m_version + "(" + temp[1] + ")";
+                    case "0": return "First Alert ONELink RF Bridge" + version;
+                    case "1": return "Motion Sensor 2420M" + version;
+                    case "2": return "TriggerLinc 2421" + version;
+                    default: return "Security" + version + "(" + fields[1] + ")";
                 }
             }
-            else if (temp[0] == "17")
+            else if (fields[0] == "17")
             {
-                switch (temp[1])
+                switch (fields[1])
                 {
-                    default: return "Surveillance" + m_version + "(" + temp[1] + ")";
+                    default: return "Surveillance" + version + "(" + fields[1] + ")";
                 }
             }
-            else if (temp[0] == "18")
+            else if (fields[0] == "18")
             {
-                switch (temp[1])
+                switch (fields[1])
                 {
-                    default: return "Automotive" + m_version + "(" + temp[1] + ")";
+                    default: return "Automotive" + version + "(" + fields[1] + ")";
                 }
             }
-            else if (temp[0] == "19")
+            else if (fields[0] == "19")
             {
-                switch (temp[1])
+                switch (fields[1])
                 {
-                    default: return "Pet Care" + m_version + "(" + temp[1] + ")";
+                    default: return "Pet Care" + version + "(" + fields[1] + ")";
                 }
             }
-            else if (temp[0] == "20")
+            else if (fields[0] == "20")
             {
-                switch (temp[1])
+                switch (fields[1])
                 {
-                    default: return "Toys" + m_version + "(" + temp[1] + ")";
+                    default: return "Toys" + version + "(" + fields[1] + ")";
                 }
             }
-            else if (temp[0] == "21")
+            else if (fields[0] == "21")
             {
-                switch (temp[1])
+                switch (fields[1])
                 {
-                    default: return "Timekeeping" + m_version + "(" + temp[1] + ")";
+                    default: return "Timekeeping" + version + "(" + fields[1] + ")";
                 }
             }
-            else if (temp[0] == "22")
+            else if (fields[0] == "22")
             {
-                switch (temp[1])
+                switch (fields[1])
                 {
-                    default: return "Holiday" + m_version + "(" + temp[1] + ")";
+                    default: return "Holiday" + version + "(" + fields[1] + ")";
                 }
             }
-            else if (temp[0] == "100")
+            else if (fields[0] == "100")
             {
                 // Program and network types return before any subtype lookup, so their second
                 // field is ignored.
                 return "Program";
             }
-            else if (temp[0] == "113")
+            else if (fields[0] == "113")
             {
-                switch (temp[1])
+                switch (fields[1])
                 {
                     case "1": return "Generic X10 device";
                     case "2": return "Generic A10 device";
@@ -1926,11 +1897,11 @@ namespace FENVEZA
                     default: return "Generic X10 device";
                 }
             }
-            else if (temp[0] == "500")
+            else if (fields[0] == "500")
             {
                 // The "500" subtypes match the ones SetType uses: 10 is the electricity meter, 11
                 // is the weather module and 6 is Flex Your Power.
-                switch (temp[1])
+                switch (fields[1])
                 {
                     case "10": return "Electricity Meter";
                     case "11": return "WeatherBug";
@@ -1938,7 +1909,7 @@ namespace FENVEZA
                     default: return "ISY Module";
                 }
             }
-            else if (temp[0] == "600")
+            else if (fields[0] == "600")
             {
                 return "NetworkResource";
             }
@@ -1986,7 +1957,7 @@ namespace FENVEZA
         /// </summary>
         public void SetType()
         {
-            string[] temp = new string[4];
+            string[] fields;
             // Empty, single-space or undotted types are all classed as scenes.
             if (Type == "" || Type == " ")
             {
@@ -1998,23 +1969,22 @@ namespace FENVEZA
                 category = insteon_type_t.TYPE_SCENE;
                 return;
             }
-            string fq = Type;
-            temp = fq.Split(('.'));
+            fields = Type.Split('.');
             // The first dotted field picks the category. Some families are refined by the second
             // field, so "1.9.x" is a keypad while "1.1.x" is a dimmer.
-            switch (temp[0])
+            switch (fields[0])
             {
                 case "0":
                     category = insteon_type_t.TYPE_CONTROLLER;
                     break;
                 case "1":
-                    if (temp[1] == "9" || temp[1] == "12" || temp[1] == "27" || temp[1] == "28" || temp[1] == "5")
+                    if (fields[1] == "9" || fields[1] == "12" || fields[1] == "27" || fields[1] == "28" || fields[1] == "5")
                         category = insteon_type_t.TYPE_KEYPAD;
                     else
                         category = insteon_type_t.TYPE_DIMMER;
                     break;
                 case "2":
-                    if (temp[1] == "15")
+                    if (fields[1] == "15")
                         category = insteon_type_t.TYPE_KEYPAD_RELAY;
                     else
                         category = insteon_type_t.TYPE_RELAY;
@@ -2047,15 +2017,15 @@ namespace FENVEZA
                     category = insteon_type_t.TYPE_POOL_SPA;
                     break;
                 case "7":
-                    if (temp[1] == "0")
+                    if (fields[1] == "0")
                         category = insteon_type_t.TYPE_IO;
-                    else if (temp[1] == "2")
+                    else if (fields[1] == "2")
                         category = insteon_type_t.TYPE_EZIO8T;
-                    else if (temp[1] == "3")
+                    else if (fields[1] == "3")
                         category = insteon_type_t.TYPE_EZIO2X4;
-                    else if (temp[1] == "4")
+                    else if (fields[1] == "4")
                         category = insteon_type_t.TYPE_EZIO8SA;
-                    else if (temp[1] == "8")
+                    else if (fields[1] == "8")
                         category = insteon_type_t.TYPE_EZO4;
                     else
                         category = insteon_type_t.TYPE_SENSOR;
@@ -2074,9 +2044,9 @@ namespace FENVEZA
                     break;
                 case "16":
                     category = insteon_type_t.TYPE_SECURITY;
-                    if (temp[1] == "1")
+                    if (fields[1] == "1")
                         category = insteon_type_t.TYPE_SECURITY;
-                    else if (temp[1] == "2")
+                    else if (fields[1] == "2")
                         category = insteon_type_t.TYPE_SECURITY;
                     break;
                 case "100":
@@ -2085,22 +2055,22 @@ namespace FENVEZA
                 case "113":
                     // A "113" type with a second field other than 1 or 2 leaves category as it was
                     // before this call. So does "500" with an unlisted second field.
-                    switch (temp[1])
+                    switch (fields[1])
                     {
                         case "1": category = insteon_type_t.TYPE_X10; break;
                         case "2": category = insteon_type_t.TYPE_A10; break;
                     }
                     break;
                 case "500":
-                    if (temp[1] == "11")
+                    if (fields[1] == "11")
                         category = insteon_type_t.TYPE_WEATHER_MOD;
-                    else if (temp[1] == "10")
+                    else if (fields[1] == "10")
                         category = insteon_type_t.TYPE_ENERGY_MOD;
-                    else if (temp[1] == "6")
+                    else if (fields[1] == "6")
                         category = insteon_type_t.TYPE_FLEX_MOD;
-                    else if (temp[1] == "40")
+                    else if (fields[1] == "40")
                         category = insteon_type_t.TYPE_WEB_MOD;
-                    else if (temp[1] == "60")
+                    else if (fields[1] == "60")
                         category = insteon_type_t.TYPE_A10_MOD;
                     break;
                 case "600":
