@@ -1033,7 +1033,7 @@ namespace FENVEZA
             {
                 if (s != "") 
                 {
-                    LogLB.Items.Add((object) s);
+                    LogLB.Items.Add(s);
                 }
             }
 
@@ -1061,7 +1061,7 @@ namespace FENVEZA
         {
             if (LogEnabled.Checked) 
             {
-                LogLB.Items.Add((object) msg);
+                LogLB.Items.Add(msg);
 
                 // Scroll so the newest entry is the last visible one. Example: a 355-pixel box
                 // with 13-pixel items shows 27 rows; with 40 entries TopIndex becomes 13. A
@@ -1099,35 +1099,35 @@ namespace FENVEZA
 
             /* When we get here, a matching entry wasn't found. We need to add the node
              * to our list and to the device/program/scene/count/current lists. */
-            node convert_line;
+            node the_node;
             // Reached only when no row has this address. The node is looked up again so the row is
             // built from the stored node rather than from the event.
-            convert_line = m_isy_info.FindNode(e.NodeAddress);
+            the_node = m_isy_info.FindNode(e.NodeAddress);
 
-            int nid = isy_plugin.GetID(convert_line.Address);
-            convert_line.ID = nid;
+            int nid = isy_plugin.GetID(the_node.Address);
+            the_node.ID = nid;
 
             // A node with an empty name is treated as unknown and is neither listed nor counted.
-            if ((convert_line.Name != "")) 
+            if (the_node.Name != "") 
             {
                 isy_logger.WriteEntry(NOTICE, "UpdateList: Found node in node list.");
                 System.Windows.Forms.ListViewItem item = this.lstGroups.Items.Add(nid.ToString());
 
-                isy_logger.WriteEntry(DEBUG, "UpdateList: Add node properties to list box. (" + convert_line.Category);
-                item.SubItems.Add(convert_line.Name);
-                item.SubItems.Add(convert_line.Address);
-                item.SubItems.Add(convert_line.Group);
-                item.SubItems.Add(convert_line.ToString());
-                item.SubItems.Add(convert_line.OnLevelStr);
-                item.SubItems.Add(convert_line.RampRateStr);
+                isy_logger.WriteEntry(DEBUG, "UpdateList: Add node properties to list box. (" + the_node.Category);
+                item.SubItems.Add(the_node.Name);
+                item.SubItems.Add(the_node.Address);
+                item.SubItems.Add(the_node.Group);
+                item.SubItems.Add(the_node.ToString());
+                item.SubItems.Add(the_node.OnLevelStr);
+                item.SubItems.Add(the_node.RampRateStr);
 
                 // Every node falls into exactly one count: programs and scenes by category,
                 // everything else as a device.
-                if (convert_line.Category == node.insteon_type_t.TYPE_PROGRAM) 
+                if (the_node.Category == node.insteon_type_t.TYPE_PROGRAM) 
                 {
                     m_prgcnt++;
                 } 
-                else if (convert_line.Category == node.insteon_type_t.TYPE_SCENE) 
+                else if (the_node.Category == node.insteon_type_t.TYPE_SCENE) 
                 {
                     m_scncnt++;
                 } 
