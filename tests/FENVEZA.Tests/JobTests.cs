@@ -118,7 +118,7 @@ namespace FENVEZA.Tests
 			string prefix = f.Prefix("27");
 			f.Command("fenveza_" + f.Plugin.GetID("27") + "~RunThen");
 			f.WaitForVar(prefix + "status", "True");
-			Assert.Equal("21", f.Var(prefix + "raw"));
+			f.WaitForVar(prefix + "raw", "21");
 			Assert.Equal("Away", f.Var(prefix + "alias"));
 
 			f.Command("fenveza_" + f.Plugin.GetID("27") + "~RunElse");
@@ -175,7 +175,7 @@ namespace FENVEZA.Tests
 
 			f.TypeIntoIsy("_1|3|IR|[IR] 1A2B 1");
 			f.WaitForVar("FENVEZA_IR_code", "6699");
-			Assert.Equal("1", f.Var("FENVEZA_IR_command"));
+			f.WaitForVar("FENVEZA_IR_command", "1");
 
 			f.TypeIntoIsy("_3|NN|4 D3 F6 1|<newName>Upstairs Thermostat</newName>");
 			f.WaitForVar(f.Prefix("4 D3 F6 1") + "alias", "Upstairs Thermostat");

@@ -72,7 +72,14 @@ namespace FENVEZA.Tests
 		public void Dispose()
 		{
 			isy.Kill();
-			Directory.Delete(registry, true);
+			try
+			{
+				Directory.Delete(registry, true);
+			}
+			catch (IOException)
+			{
+				// Mono may still be writing a registry key there; the temporary folder stays.
+			}
 		}
 
 		public plugin Plugin
